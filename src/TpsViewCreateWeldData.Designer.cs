@@ -1,6 +1,5 @@
 using ABB.Robotics;
 using ABB.Robotics.Controllers;
-using ABB.Robotics.Controllers.FileSystemDomain;
 using ABB.Robotics.Controllers.RapidDomain;
 using ABB.Robotics.Tps.Windows.Forms;
 using System;

@@ -4,16 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ABB.Robotics.Controllers;
-using ABB.Robotics.Controllers.MotionDomain;
-using ABB.Robotics.Controllers.Discovery;
-using ABB.Robotics.Controllers.ArcDomain;
-using ABB.Robotics.Controllers.FileSystemDomain;
 using ABB.Robotics.Controllers.IOSystemDomain;
 using ABB.Robotics.Controllers.ConfigurationDomain;
 using ABB.Robotics.Controllers.RapidDomain;
-using ABB.Robotics.Controllers.EventLogDomain;
-using ABB.Robotics.Controllers.UserDomain;
-using ABB.Robotics.Controllers.ProcessDomain;
 
 
 using ABB.Robotics.Tps.Taf;

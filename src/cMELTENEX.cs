@@ -1,9 +1,7 @@
 using System;
 using ABB.Robotics.Controllers;
 using ABB.Robotics.Controllers.RapidDomain;
-using ABB.Robotics.Controllers.EventLogDomain;
 using ABB.Robotics.Tps.Windows.Forms;
-using ABB.Robotics.Tps.Windows.Forms.Customization;
 using ABB.Robotics.Controllers.IOSystemDomain;
 
 
