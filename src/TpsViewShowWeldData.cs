@@ -650,7 +650,8 @@ namespace TpsViewSyncroWeld
             this.myItem = sender as ABB.Robotics.Tps.Windows.Forms.ListView;
             this._SelectedWelddata = this.listView1.SelectedItem.Tag as RapidData;
             // Loads the MELTENEX schedule fields of the selected welddata so the edit dialogs and the
-            // rebuilt rows read current values.
+            // rebuilt rows read current values; the mode decides which fields are read.
+            this._MELTENEXData.ConfiguredMode = (int) this._ConfiguredPowerSourceMode;
             this._MELTENEXData.InitClassData(this._SelectedWelddata);
             switch (this._ConfiguredPowerSourceMode)
             {
@@ -883,6 +884,8 @@ namespace TpsViewSyncroWeld
             this._stTask = this.cbTaskSelection.SelectedItem.ToString();
             this.GetConfiguredPowerSourceMode();
             this.CfgListView();
+            // The part or seam range depends on the mode just read.
+            this.FillComboBoxWithValue();
             this.SearchWeldData();
             Cursor.Current = Cursors.Default;
         }

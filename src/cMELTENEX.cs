@@ -316,10 +316,9 @@ namespace TpsViewSyncroWeld
         #region IDisposable Implementation
         public void Dispose()
         {
-            // Both fields are set only by WriteWeldData; disposing before any write throws
-            // NullReferenceException.
-            _welddata.Dispose();
-            _mainarc.Dispose();
+            // Both fields are set only by WriteWeldData, so they are null until the first write.
+            _welddata?.Dispose();
+            _mainarc?.Dispose();
         }
         #endregion
 

@@ -91,7 +91,10 @@ namespace TpsViewSyncroWeld.Tests
             List<GTPUMessageBox> boxes = new List<GTPUMessageBox>();
             foreach (Form form in Application.OpenForms)
             {
-                Collect(form, boxes);
+                if (form.TopLevel)
+                {
+                    Collect(form, boxes);
+                }
             }
             return boxes;
         }
