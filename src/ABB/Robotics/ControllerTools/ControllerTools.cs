@@ -171,7 +171,7 @@ namespace ABB.Robotics.ControllerTools
                 {
                     // Each call adds another subscription, so calling twice for the same handler
                     // runs it twice per change.
-                    _Signal.Changed += new SignalChangedEventHandler(SigEventHandler);
+                    _Signal.Changed += SigEventHandler;
                     return _Signal;
                 }
                 else
@@ -198,7 +198,7 @@ namespace ABB.Robotics.ControllerTools
                 _Signal = (GroupSignal)_controller.IOSystem.GetSignal(_RealSignal);
                 if (_Signal != null)
                 {
-                    _Signal.Changed += new SignalChangedEventHandler(SigEventHandler);
+                    _Signal.Changed += SigEventHandler;
                 }
                 // Unlike the digital variant, this returns the signal from one exit whether or not
                 // it was found; null means not found.
@@ -224,7 +224,7 @@ namespace ABB.Robotics.ControllerTools
                 _Signal = (AnalogSignal)_controller.IOSystem.GetSignal(_RealSignal);
                 if (_Signal != null)
                 {
-                    _Signal.Changed += new SignalChangedEventHandler(SigEventHandler);
+                    _Signal.Changed += SigEventHandler;
                 }
                 return _Signal;
             }
@@ -248,7 +248,7 @@ namespace ABB.Robotics.ControllerTools
 
                 // A null signal throws here and is reported through the message box instead of
                 // being rethrown.
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
             }
             catch (Exception ex)
             {
@@ -266,7 +266,7 @@ namespace ABB.Robotics.ControllerTools
             try
             {
 
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
             }
             catch (Exception ex)
             {
@@ -283,7 +283,7 @@ namespace ABB.Robotics.ControllerTools
             try
             {
 
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
             }
             catch (Exception ex)
             {
@@ -303,7 +303,7 @@ namespace ABB.Robotics.ControllerTools
             {
                 // The handler is removed before the signal is disposed, so no change event reaches
                 // a disposed object; a null signal throws here, skips disposal and shows an error.
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
 
                 if (_Signal != null)
                 {
@@ -330,7 +330,7 @@ namespace ABB.Robotics.ControllerTools
             {
                 // Removing the handler first stops change events reaching the signal after
                 // disposal.
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
 
                 if (_Signal != null)
                 {
@@ -355,7 +355,7 @@ namespace ABB.Robotics.ControllerTools
             {
                 // Removing the handler first stops change events reaching the signal after
                 // disposal.
-                _Signal.Changed -= new SignalChangedEventHandler(sigEvHandler);
+                _Signal.Changed -= sigEvHandler;
 
                 if (_Signal != null)
                 {
