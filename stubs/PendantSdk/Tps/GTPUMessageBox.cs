@@ -114,14 +114,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
             }
             Control host = owner != null ? (owner.FindForm() ?? owner)
                 : Form.ActiveForm ?? (Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null);
-            if (host != null && host.InvokeRequired)
-            {
-                host.BeginInvoke(new MethodInvoker(() => Open(host, message, caption, icon, buttons, callback)));
-            }
-            else
-            {
-                Open(host, message, caption, icon, buttons, callback);
-            }
+            Open(host, message, caption, icon, buttons, callback);
             return DialogResult.None;
         }
 
@@ -190,15 +183,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
 
         private static DialogResult[] ResultsOf(MessageBoxButtons buttons)
         {
-            switch (buttons)
-            {
-                case MessageBoxButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
-                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
-                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case MessageBoxButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
-                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Retry, DialogResult.Cancel };
-                default: return new[] { DialogResult.OK };
-            }
+            return buttons == MessageBoxButtons.OKCancel ? new[] { DialogResult.OK, DialogResult.Cancel } : new[] { DialogResult.OK };
         }
     }
 }
