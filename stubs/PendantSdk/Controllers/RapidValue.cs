@@ -90,11 +90,6 @@ namespace ABB.Robotics.Controllers.RapidDomain
             this._literal = literal;
         }
 
-        internal char Kind
-        {
-            get { return this._kind; }
-        }
-
         public void FillFromString(string newValue)
         {
             RapidAtom parsed = RapidLiteral.Parse(newValue) as RapidAtom;
