@@ -776,11 +776,11 @@ namespace TpsViewSyncroWeld
         {
             this.listView1.SelectedIndexChanged -= new EventHandler(this.listView1_SelectedIndexChanged);
             this.WriteWeldDataToRapid();
-            // The edited row is dropped and a new one appended with values read back from the MELTENEX
-            // data, then the list is sorted and the old index reselected.
+            // The edited row is dropped and a new one inserted in its place with values read back
+            // from the MELTENEX data, then the old index is reselected.
             this.listView1.Items.RemoveAt(this.ListViewIndex);
             this.lvItem = new ABB.Robotics.Tps.Windows.Forms.ListViewItem(this.WeldDataName);
-            this.listView1.Items.Add(this.lvItem);
+            this.listView1.Items.Insert(this.ListViewIndex, this.lvItem);
             this.lvItem.Tag = this._SelectedWelddata;
             switch (this._ConfiguredPowerSourceMode)
             {
@@ -951,8 +951,7 @@ namespace TpsViewSyncroWeld
             this._tmpWeldData = new RapidSymbol[length];
             this._tmpRapidData = new RapidData[length];
             int start = this.listView1.Items.Count;
-            // When every symbol is already listed, remaining is zero, no rows are added, and only
-            // the selection is reset to the first row.
+            // When every symbol is already listed, remaining is zero and no rows are added.
             int remaining = length - start;
             if (remaining < maxItems)
             {
@@ -999,9 +998,12 @@ namespace TpsViewSyncroWeld
                 this.lvItem.SubItems.Add(this._mainarc.Components[0].ToString());
                 this.lvItem.SubItems.Add(this.WeldSpeed);
             }
-            // Resetting the selection raises SelectedIndexChanged, which reloads the schedule data
-            // of the first row.
-            this.listView1.SelectedIndex = 0;
+            // Selecting the first row of a new list raises SelectedIndexChanged, which loads its
+            // schedule data; a later page keeps the operator's selection.
+            if (start == 0)
+            {
+                this.listView1.SelectedIndex = 0;
+            }
         }
 
         /// <summary>
@@ -1079,6 +1081,7 @@ namespace TpsViewSyncroWeld
                     case Mode.Seam:
                     {
                         this.cbGroupNo.Enabled = false;
+                        this.cbPartNo.Enabled = true;
                         this._lblPartNo.Text = "SeamNo";
                         int num4 = this._MELTENEXData.SeamNo - 1;
                         if (num4 < 0)
@@ -1147,7 +1150,7 @@ namespace TpsViewSyncroWeld
             this._MELTENEXData.WeldSpeed = this.tbWeldSpeed.Text;
             this._MELTENEXData.WriteWeldData(this._SelectedWelddata);
             this.lvItem = new ABB.Robotics.Tps.Windows.Forms.ListViewItem(this.WeldDataName);
-            this.listView1.Items.Add(this.lvItem);
+            this.listView1.Items.Insert(this.ListViewIndex, this.lvItem);
             this.lvItem.Tag = this._SelectedWelddata;
             switch (this._ConfiguredPowerSourceMode)
             {

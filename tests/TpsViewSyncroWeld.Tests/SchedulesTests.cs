@@ -59,8 +59,11 @@ namespace TpsViewSyncroWeld.Tests
                 Assert.Equal(new[] { "wd_Fillet", "2", "6", "3", "10" }, Row(list, 6));
                 Assert.Equal(0, list.SelectedIndex);
 
+                list.SelectedIndex = 6;
                 list.TopItemIndex = 2;
                 Pendant.Pump();
+
+                Assert.Equal(6, list.SelectedIndex);
 
                 Assert.Equal(new[] { "wd_Slot", "wd_Spot", "wd_Tack", "wd_Vertical" }, Enumerable.Range(10, 4).Select(i => list.Items[i].Text));
                 Assert.Equal(new[] { "wd_Tack", "3", "31", "6", "20" }, Row(list, 12));
@@ -212,6 +215,9 @@ namespace TpsViewSyncroWeld.Tests
                 Assert.Equal("Manual", Get<TpsLabel>(screen, "_lblCurrentModeTxt").Text);
                 Assert.Equal(new[] { "Welddata", "ProgNo", "WeldSpeed" }, Columns(list));
                 Assert.Equal(new[] { "wd_Man_1", "2", "8" }, Row(list, 0));
+                Get<MenuItem>(screen, "mnuEditSchedule").PerformClick();
+                Assert.False(Get<ComboBox>(screen, "cbPartNo").Enabled);
+                Get<Button>(screen, "btnCancelEditWelddata").PerformClick();
 
                 RapidData data = pendant.Controller().Rapid.GetRapidData("T_ROB3", "WeldSchedules", "wd_Man_1");
                 UserDefined value = (UserDefined)data.Value;
@@ -221,6 +227,10 @@ namespace TpsViewSyncroWeld.Tests
 
                 Assert.Equal(new[] { "wd_Man_1", "2", "21" }, Row(list, 0));
                 Assert.Equal(3, list.Items.Count);
+
+                PickTask(screen, 1);
+                Get<MenuItem>(screen, "mnuEditSchedule").PerformClick();
+                Assert.True(Get<ComboBox>(screen, "cbPartNo").Enabled);
             }
         }
 

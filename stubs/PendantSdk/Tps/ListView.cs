@@ -63,7 +63,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
             set { this._showSelection = value; this.Invalidate(); }
         }
 
-        /// <summary>Sort order (stored only; rows are ordered by <see cref="Sort"/>).</summary>
+        /// <summary>Sort order that <see cref="Sort"/> applies; None leaves the rows as they are.</summary>
         public SortOrder Sorting { get; set; }
 
         /// <summary>View mode (stored only; the list always shows details).</summary>
@@ -114,11 +114,15 @@ namespace ABB.Robotics.Tps.Windows.Forms
         private int ContentWidth => this.ClientSize.Width - (this._scrollBar.Visible ? this._scrollBar.Width : 0);
 
         /// <summary>
-        /// Orders the rows by their text, culture-sensitive like string.Compare; the selected index
-        /// stays as it is.
+        /// Orders the rows by their text, culture-sensitive like string.Compare, unless
+        /// <see cref="Sorting"/> is None; the selected index stays as it is.
         /// </summary>
         public void Sort()
         {
+            if (this.Sorting == SortOrder.None)
+            {
+                return;
+            }
             List<ListViewItem> sorted = this.Items.List.OrderBy(item => item.Text, StringComparer.CurrentCulture).ToList();
             this.Items.List.Clear();
             this.Items.List.AddRange(sorted);
@@ -143,6 +147,16 @@ namespace ABB.Robotics.Tps.Windows.Forms
             else if (this._selectedIndex > index)
             {
                 this._selectedIndex--;
+            }
+            this.UpdateRows();
+        }
+
+        // Inserting a row moves the selection along with the rows after it, raising no events.
+        internal void OnItemInserted(int index)
+        {
+            if (this._selectedIndex >= index)
+            {
+                this._selectedIndex++;
             }
             this.UpdateRows();
         }
@@ -299,6 +313,15 @@ namespace ABB.Robotics.Tps.Windows.Forms
                 item.ListView = this._owner;
                 this.List.Add(item);
                 this._owner.UpdateRows();
+                return item;
+            }
+
+            /// <summary>Inserts a row at the index, makes this list its ListView, and returns it.</summary>
+            public ListViewItem Insert(int index, ListViewItem item)
+            {
+                item.ListView = this._owner;
+                this.List.Insert(index, item);
+                this._owner.OnItemInserted(index);
                 return item;
             }
 
