@@ -71,9 +71,8 @@ namespace TpsViewSyncroWeld
 				// Check Write Grant UAS
 				//
 				UserAuthorizationSystem UAS = this._controller.AuthorizationSystem;
-				// This check runs after ConfigureButtons, so a missing WriteIO grant overrides the
-				// configured Enabled values. Moving it before ConfigureButtons would let the
-				// config turn the buttons back on.
+				// This check runs after ConfigureButtons, which leaves the buttons disabled without
+				// the WriteIO grant; here the operator is also told why.
 				if (UAS.CheckDemandGrant(Grant.WriteIO))
 				{
 					//You have Permission
@@ -400,6 +399,18 @@ namespace TpsViewSyncroWeld
 		{
 			if (!this._bIOConfigured)
 			{
+			  // Each lamp starts as on a new screen, disabled with its default caption, so a slot
+			  // that the task leaves disabled shows nothing of the previous task's lamp.
+			  this.led1_User.Text = "User Signal 1";
+			  this.led1_User.Enabled = false;
+			  this.led2_User.Text = "User Signal 2";
+			  this.led2_User.Enabled = false;
+			  this.led3_User.Text = "User Signal 3";
+			  this.led3_User.Enabled = false;
+			  this.led4_User.Text = "User Signal 4";
+			  this.led4_User.Enabled = false;
+			  this.led5_User.Text = "User Signal 5";
+			  this.led5_User.Enabled = false;
 			  // The comparison is exact and case-sensitive, so only "TRUE" enables a lamp. Any
 			  // other value, including "true" or null, leaves the slot unsubscribed.
 			  if (this._stDIEnabled[0] == "TRUE")
@@ -451,16 +462,19 @@ namespace TpsViewSyncroWeld
 		{
 			if (!this._bBtnConfigured)
 			{
+			  // Without the WriteIO grant the buttons stay disabled whatever the configuration says,
+			  // also when a task change configures them again.
+			  bool bWriteIO = this._controller.AuthorizationSystem.CheckDemandGrant(Grant.WriteIO);
 			  this.btnUser1.Text = this._stBtnLabel[0];
 			  this.btnUser2.Text = this._stBtnLabel[1];
 			  this.btnUser3.Text = this._stBtnLabel[2];
 			  this.btnUser4.Text = this._stBtnLabel[3];
 			  this.btnUser5.Text = this._stBtnLabel[4];
-			  this.btnUser1.Enabled = Convert.ToBoolean(this._stBtnEnabled[0]);
-			  this.btnUser2.Enabled = Convert.ToBoolean(this._stBtnEnabled[1]);
-			  this.btnUser3.Enabled = Convert.ToBoolean(this._stBtnEnabled[2]);
-			  this.btnUser4.Enabled = Convert.ToBoolean(this._stBtnEnabled[3]);
-			  this.btnUser5.Enabled = Convert.ToBoolean(this._stBtnEnabled[4]);
+			  this.btnUser1.Enabled = bWriteIO && Convert.ToBoolean(this._stBtnEnabled[0]);
+			  this.btnUser2.Enabled = bWriteIO && Convert.ToBoolean(this._stBtnEnabled[1]);
+			  this.btnUser3.Enabled = bWriteIO && Convert.ToBoolean(this._stBtnEnabled[2]);
+			  this.btnUser4.Enabled = bWriteIO && Convert.ToBoolean(this._stBtnEnabled[3]);
+			  this.btnUser5.Enabled = bWriteIO && Convert.ToBoolean(this._stBtnEnabled[4]);
 			  this.btnUser1.MouseDown += new MouseEventHandler(this.btnUser1_MouseDown);
 			  this.btnUser1.MouseUp += new MouseEventHandler(this.btnUser1_MouseUp);
 			  this.btnUser2.MouseDown += new MouseEventHandler(this.btnUser2_MouseDown);

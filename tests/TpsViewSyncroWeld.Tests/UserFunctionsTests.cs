@@ -124,6 +124,10 @@ namespace TpsViewSyncroWeld.Tests
 
                 Assert.Contains(">IOWrite Grant< missing", pendant.MessageBoxes().Single().Text);
                 Assert.All(Enumerable.Range(1, 5), i => Assert.False(UserButton(screen, i).Enabled));
+
+                Pendant.Field<ComboBox>(screen, "cbTaskSelection").SelectedIndex = 1;
+                Pendant.Pump();
+                Assert.All(Enumerable.Range(1, 5), i => Assert.False(UserButton(screen, i).Enabled));
             }
         }
 
@@ -137,6 +141,8 @@ namespace TpsViewSyncroWeld.Tests
                 Pendant.Pump();
 
                 Assert.False(UserButton(screen, 5).Enabled);
+                Assert.False(Lamp(screen, 5).Enabled);
+                Assert.Equal("User Signal 5", Lamp(screen, 5).Text);
                 Press(screen, 1);
                 Assert.Equal(1, Signal(pendant, "doGasTest3").Get());
                 Assert.Equal(0, Signal(pendant, "doGasTest1").Get());
