@@ -132,6 +132,22 @@ namespace TpsViewSyncroWeld.Tests
         }
 
         [Fact]
+        public void Button_WhoseOutputTheControllerRefuses_ShowsTheError()
+        {
+            using (Pendant pendant = Pendant.Start())
+            {
+                TpsViewUserFunctions screen = Open(pendant);
+                string file = System.Environment.GetEnvironmentVariable("VIRTUAL_CONTROLLER");
+                System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file).Replace("grant WriteIO", ""));
+                Pendant.Pump(1200);
+
+                Press(screen, 1);
+                Assert.Contains("doGasTest1", pendant.MessageBoxes().Single().Caption);
+                Assert.Equal(0, Signal(pendant, "doGasTest1").Get());
+            }
+        }
+
+        [Fact]
         public void TaskChange_RereadsButtonsAndLampsOfThatTask_AndExitReleasesTheSignals()
         {
             using (Pendant pendant = Pendant.Start())

@@ -112,7 +112,18 @@ namespace ABB.Robotics.Controllers.IOSystemDomain
         internal float RawValue
         {
             get { lock (this._state) { return this._entry.Value; } }
-            set { this._state.SetSignal(this._entry, value); }
+            set
+            {
+                // Like the controller, a client's write is refused without the WriteIO grant.
+                lock (this._state)
+                {
+                    if (!this._state.Grants.Contains(Grant.WriteIO))
+                    {
+                        throw new UnauthorizedAccessException("Writing " + this.Name + " needs the WriteIO grant.");
+                    }
+                }
+                this._state.SetSignal(this._entry, value);
+            }
         }
 
         internal void RaiseChanged(float value)

@@ -527,7 +527,7 @@ namespace ABB.Robotics.ControllerTools
         {
 
             // The lookup and cast sit outside the try, so a missing or non-digital signal throws
-            // to the caller, while failures of the action itself are silently swallowed.
+            // to the caller, while a failure of the action itself is shown to the operator.
             using (DigitalSignal _signalOut = (DigitalSignal)_controller.IOSystem.GetSignal(_stSignal))
             {
                 try
@@ -563,8 +563,9 @@ namespace ABB.Robotics.ControllerTools
                             break;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ExceptionMessage(_signalOut, ex);
                 }
             } // using
 
