@@ -135,8 +135,9 @@ namespace TpsViewSyncroWeld
 
         /// <summary>
         /// This mirrors the typed value into the list while the operator types, but only when it is
-        /// within the row's limits. Out-of-range text leaves the previous value showing. Nothing is
-        /// sent to the controller here.
+        /// a number within the row's limits. Other text, such as a lone decimal point or an
+        /// out-of-range value, leaves the previous value showing. Nothing is sent to the controller
+        /// here.
         /// </summary>
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
@@ -146,19 +147,19 @@ namespace TpsViewSyncroWeld
             switch (ListViewIndex)
             {
                 case 0:
-                    if (int.Parse(textBox1.Text) >= 0 && int.Parse(textBox1.Text) <= 3)
+                    if (int.TryParse(textBox1.Text, out int groupNo) && groupNo >= 0 && groupNo <= 3)
                     {
                         lvValue_1.SubItems[1].Text = textBox1.Text;
                     }
                     break;
                 case 1:
-                    if (int.Parse(textBox1.Text) >= 1 && int.Parse(textBox1.Text) <= 31)
+                    if (int.TryParse(textBox1.Text, out int partNo) && partNo >= 1 && partNo <= 31)
                     {
                         lvValue_2.SubItems[1].Text = textBox1.Text;
                     }
                     break;
                 case 2:
-                    if (int.Parse(textBox1.Text) >= 2 && int.Parse(textBox1.Text) <= 6)
+                    if (int.TryParse(textBox1.Text, out int progNo) && progNo >= 2 && progNo <= 6)
                     {
                         lvValue_3.SubItems[1].Text = textBox1.Text;
                     }
@@ -166,7 +167,7 @@ namespace TpsViewSyncroWeld
                 case 3:
                     // Weld speed is the only value parsed as float, so decimals are accepted, for
                     // example 12.5.
-                    if (float.Parse(textBox1.Text) >= 0 && float.Parse(textBox1.Text) <= 5000)
+                    if (float.TryParse(textBox1.Text, out float weldSpeed) && weldSpeed >= 0 && weldSpeed <= 5000)
                     {
                         lvValue_4.SubItems[1].Text = textBox1.Text;
                     }
@@ -219,7 +220,7 @@ namespace TpsViewSyncroWeld
         }
 
 		/// <summary>
-		/// The value is written and the pad closed only when it is within the row's limits.
+		/// The value is written and the pad closed only when it is a number within the row's limits.
 		/// Otherwise the pad stays open for a new entry.
 		/// </summary>
 		private void btnApply_Click(object sender, System.EventArgs e)
@@ -230,7 +231,7 @@ namespace TpsViewSyncroWeld
             switch (ListViewIndex)
             {
                 case 0:
-                    if (int.Parse(textBox1.Text) >= 0 && int.Parse(textBox1.Text) <= 3)
+                    if (int.TryParse(textBox1.Text, out int groupNo) && groupNo >= 0 && groupNo <= 3)
                     {
                         WriteWeldDataToRapid();                    
                         panel2.Visible = false;
@@ -238,7 +239,7 @@ namespace TpsViewSyncroWeld
                     }
                     break;
                 case 1:
-                    if (int.Parse(textBox1.Text) >= 1 && int.Parse(textBox1.Text) <= 31)
+                    if (int.TryParse(textBox1.Text, out int partNo) && partNo >= 1 && partNo <= 31)
                     {
                         WriteWeldDataToRapid();                    
                         panel2.Visible = false; 
@@ -246,7 +247,7 @@ namespace TpsViewSyncroWeld
                     }
                     break;
                 case 2:
-                    if (int.Parse(textBox1.Text) >= 2 && int.Parse(textBox1.Text) <= 6)
+                    if (int.TryParse(textBox1.Text, out int progNo) && progNo >= 2 && progNo <= 6)
                     {
                         WriteWeldDataToRapid();                    
                         panel2.Visible = false; 
@@ -254,7 +255,7 @@ namespace TpsViewSyncroWeld
                     }
                     break;
                 case 3:
-                    if(float.Parse(textBox1.Text) >= 0 && float.Parse(textBox1.Text) <= 5000)
+                    if(float.TryParse(textBox1.Text, out float weldSpeed) && weldSpeed >= 0 && weldSpeed <= 5000)
                     {
                         WriteWeldDataToRapid();                    
                         panel2.Visible = false;
