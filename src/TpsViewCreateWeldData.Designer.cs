@@ -381,10 +381,7 @@ namespace TpsViewSyncroWeld
       try
       {
         tasks = this._controller.Rapid.GetTasks();
-        if (this._task == "T_ROB1")
-        {
-          robotRapidSymbol = tasks[0].SearchRapidSymbol(searchProperties, string.Empty, string.Empty);
-        }
+        robotRapidSymbol = Array.Find(tasks, task => task.Name == this._task).SearchRapidSymbol(searchProperties, string.Empty, string.Empty);
 
         this._cbModule.Items.Clear();
         foreach (ABB.Robotics.Controllers.RapidDomain.Module module in robotRapidSymbol)
@@ -452,10 +449,7 @@ namespace TpsViewSyncroWeld
       try
       {
         tasks = this._controller.Rapid.GetTasks();
-        if (this._task == "T_ROB1")
-        {
-          robotRapidSymbol = tasks[0].SearchRapidSymbol(searchProperties, string.Empty, string.Empty);
-        }
+        robotRapidSymbol = Array.Find(tasks, task => task.Name == this._task).SearchRapidSymbol(searchProperties, string.Empty, string.Empty);
 
         this._cbRoutine.Items.Clear();
         foreach (ABB.Robotics.Controllers.RapidDomain.RapidSymbol procedures in robotRapidSymbol)
@@ -602,6 +596,9 @@ namespace TpsViewSyncroWeld
       
       if (this._SelectedType == StorageType.Constant & this._SelectedScope == Scope.Task )
       {
+        // Task is the selected scope, so Global (first in the sorted list) is selected before it
+        // goes, and the scope handler stores it; the scope never goes without a selection.
+        this._cbScope.SelectedIndex = 0;
         this._cbScope.Items.Remove("Task");       
       }
       else
@@ -633,10 +630,11 @@ namespace TpsViewSyncroWeld
     private void CreateRapidData()
     {
       ABB.Robotics.Controllers.RapidDomain.Task[] tasks = this._controller.Rapid.GetTasks();
-      ABB.Robotics.Controllers.RapidDomain.Task find_task = tasks[0];
-      ABB.Robotics.Controllers.RapidDomain.Module module = find_task.GetModule(this._cbModule.SelectedItem.ToString());
+      ABB.Robotics.Controllers.RapidDomain.Task find_task = Array.Find(tasks, task => task.Name == this._task);
+      ABB.Robotics.Controllers.RapidDomain.Module module = null;
       try
       {
+        module = find_task.GetModule(this._cbModule.SelectedItem.ToString());
         module.CreateRapidData(this._tbName.Text, "welddata", this._SelectedScope, this._SelectedType);
 
       }
@@ -650,6 +648,10 @@ namespace TpsViewSyncroWeld
       }
       finally
       {
+        if (module != null)
+        {
+          module.Dispose();
+        }
         if (tasks != null)
         {
           foreach (ABB.Robotics.Controllers.RapidDomain.Task find_task1 in tasks)
@@ -671,13 +673,20 @@ namespace TpsViewSyncroWeld
 
       this.CreateRapidData();
       ABB.Robotics.Controllers.RapidDomain.Task[] tasks = this._controller.Rapid.GetTasks();
-      ABB.Robotics.Controllers.RapidDomain.Task find_task = tasks[0];
-      ABB.Robotics.Controllers.RapidDomain.Module module = find_task.GetModule(this._cbModule.SelectedItem.ToString());
-      RapidData rd = this._controller.Rapid.GetRapidData("T_ROB1", this._cbModule.SelectedItem.ToString(), this._tbName.Text.Trim());
+      try
+      {
+        ABB.Robotics.Controllers.RapidDomain.Task find_task = Array.Find(tasks, task => task.Name == this._task);
+        ABB.Robotics.Controllers.RapidDomain.Module module = find_task.GetModule(this._cbModule.SelectedItem.ToString());
+        RapidData rd = this._controller.Rapid.GetRapidData(this._task, this._cbModule.SelectedItem.ToString(), this._tbName.Text.Trim());
 
-      FpRapidData fpReal = new FpRapidData(rd);
-      fpReal.Text = rd.Name;
-      fpReal.ShowMe(this);
+        FpRapidData fpReal = new FpRapidData(rd);
+        fpReal.Text = rd.Name;
+        fpReal.ShowMe(this);
+      }
+      catch (System.Exception exp)
+      {
+          GTPUMessageBox.Show(this, null, exp.Message);
+      }
     }
 
     private void btnNewWeldData(object sender, System.EventArgs e) 

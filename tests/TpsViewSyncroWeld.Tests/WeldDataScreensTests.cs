@@ -41,5 +41,42 @@ namespace TpsViewSyncroWeld.Tests
                 Assert.Equal("10", list.Items[3].SubItems[1].Text);
             }
         }
+
+        [Fact]
+        public void CreateWeldData_InAnotherTaskThanTheFirst_ListsItsModulesAndDeclaresTheDataThere()
+        {
+            using (Pendant pendant = Pendant.Start())
+            {
+                Controller controller = pendant.Controller();
+                TpsViewCreateWeldData screen = new TpsViewCreateWeldData(ref controller, "T_ROB2");
+                screen.ShowMe(pendant.Desktop);
+
+                Assert.Empty(pendant.MessageBoxes());
+                Assert.Equal("WeldSchedules", Pendant.Field<ComboBox>(screen, "_cbModule").SelectedItem);
+                Pendant.Field<TextBox>(screen, "_tbName").Text = "wd_New";
+                Pendant.Field<MenuItem>(screen, "_miInitValue").PerformClick();
+
+                Assert.Equal("wd_New", pendant.Controller().Rapid.GetRapidData("T_ROB2", "WeldSchedules", "wd_New").Name);
+                Assert.Equal("wd_New", screen.Controls.OfType<FpRapidData>().Single().Text);
+            }
+        }
+
+        [Fact]
+        public void CreateWeldData_ConstantStorage_TakesTheScopeFromTaskToGlobal()
+        {
+            using (Pendant pendant = Pendant.Start())
+            {
+                Controller controller = pendant.Controller();
+                TpsViewCreateWeldData screen = new TpsViewCreateWeldData(ref controller, "T_ROB1");
+                screen.ShowMe(pendant.Desktop);
+                ComboBox storage = Pendant.Field<ComboBox>(screen, "_cbStorageTyp");
+                ComboBox scope = Pendant.Field<ComboBox>(screen, "_cbScope");
+
+                storage.SelectedItem = "Constant";
+                Assert.Equal("Global", scope.SelectedItem);
+                storage.SelectedItem = "Variable";
+                Assert.Equal(new object[] { "Global", "Local", "Task" }, scope.Items.Cast<object>());
+            }
+        }
     }
 }
