@@ -124,8 +124,8 @@ namespace TpsViewSyncroWeld
             lbl_CurrentValue.Text = Math.Round((double)_controllerTools.GetAnalogSigValue(_stCurrent), 1).ToString();
             // These rounding and scaling steps match the ones in UpdateIOEvent, so the first
             // display uses the same units as later updates.
-            lbl_RefSpeedValue.Text = (Math.Round((double)_controllerTools.GetAnalogSigValue(_stReferenceSpeed),2)*1000/60).ToString();
-            lbl_WeldSpeedValue.Text = (Math.Round((double)_controllerTools.GetAnalogSigValue(_stWeldspeed), 2) * 1000).ToString();
+            lbl_RefSpeedValue.Text = Math.Round(Math.Round((double)_controllerTools.GetAnalogSigValue(_stReferenceSpeed), 2) * 1000 / 60, 2).ToString();
+            lbl_WeldSpeedValue.Text = Math.Round((double)(_controllerTools.GetAnalogSigValue(_stWeldspeed) * 1000), 2).ToString();
 
             lbl_GroupNoValue.Text = (_controllerTools.GetGroupSigValue(_stGroupNo)).ToString();
             // The PartNo label shows the part number or the seam number depending on the mode.
@@ -595,7 +595,8 @@ namespace TpsViewSyncroWeld
                     double voltage = Math.Round((double)_controllerTools.GetAnalogSigValue(_stVoltage), 2);
                     double current = Math.Round((double)_controllerTools.GetAnalogSigValue(_stCurrent), 2);
                     double weldspeed = (Math.Round((double)_controllerTools.GetAnalogSigValue(_stWeldspeed), 4) * 1000);
-                    double energy = Math.Round(((voltage * current) / weldspeed));
+                    // At standstill (no TCP speed) there is no heat input per millimetre to show.
+                    double energy = weldspeed != 0 ? Math.Round(((voltage * current) / weldspeed)) : 0;
                     lbl_Energie.Text = energy.ToString();
                 }
                 else
