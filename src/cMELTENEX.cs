@@ -166,15 +166,14 @@ namespace TpsViewSyncroWeld
             try
             {
 
-                // Local variables hide the fields with the same names, so reading here leaves the
-                // fields used by Dispose unchanged.
-                UserDefined _welddata = (UserDefined)WeldData.Value;
+                // The records read here are kept in the fields, so Dispose releases them.
+                _welddata = (UserDefined)WeldData.Value;
                         WeldSpeed = _welddata.Components[0].ToString();
 
 
                 // Component 2 of the weld data is the main-arc record; its component 0 is the
                 // program number and component 1 is the mode-dependent value.
-                UserDefined _mainarc = (UserDefined)_welddata.Components[2];
+                _mainarc = (UserDefined)_welddata.Components[2];
 
                 if (ConfiguredMode == _StandardMode)
                 {
@@ -316,7 +315,8 @@ namespace TpsViewSyncroWeld
         #region IDisposable Implementation
         public void Dispose()
         {
-            // Both fields are set only by WriteWeldData, so they are null until the first write.
+            // Both fields are set by InitClassData and WriteWeldData, so they are null until the
+            // first read or write.
             _welddata?.Dispose();
             _mainarc?.Dispose();
         }
