@@ -106,7 +106,7 @@ namespace TpsViewSyncroWeld
             // built according to the mode.
             this._MELTENEXData = new cMELTENEX(ref this._controller);
             this.SearchWeldData();
-            this.cbTaskSelection.SelectedIndexChanged += new EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.cbTaskSelection.SelectedIndexChanged += new EventHandler(this.cbTaskSelection_SelectedIndexChanged);
             this._PBar.Value = 80;
             this.FillComboBoxWithValue();
             UserAuthorizationSystem authorizationSystem = this._controller.AuthorizationSystem;
@@ -299,11 +299,11 @@ namespace TpsViewSyncroWeld
         private void InitializeComponent()
         {
             ComponentResourceManager manager = new ComponentResourceManager(typeof(TpsViewShowWeldData));
-            this._gbEditWelddata = new GroupBox();
+            this._gbEditWeldSpeed = new GroupBox();
             this.btnCancel = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.btnApplyWeldSpeed = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.numPad1 = new NumPad();
-            this._gbEditWeldSpeed = new GroupBox();
+            this._gbEditWelddata = new GroupBox();
             this.btnCancelEditWelddata = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.btnScheduleOK = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.cbProgNo = new ComboBox();
@@ -334,21 +334,21 @@ namespace TpsViewSyncroWeld
             this.panel1 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.tbWeldSpeed = new System.Windows.Forms.TextBox();
-            this._gbEditWelddata.SuspendLayout();
             this._gbEditWeldSpeed.SuspendLayout();
+            this._gbEditWelddata.SuspendLayout();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             base.SuspendLayout();
-            this._gbEditWelddata.Controls.Add(this.btnCancel);
-            this._gbEditWelddata.Controls.Add(this.btnApplyWeldSpeed);
-            this._gbEditWelddata.Controls.Add(this.numPad1);
-            this._gbEditWelddata.HorizontalAlign = HorAlign.Left;
-            this._gbEditWelddata.LineStyle = LineStyle.Sunken3D;
-            this._gbEditWelddata.Location = new Point(8, 3);
-            this._gbEditWelddata.Name = "_gbEditWelddata";
-            this._gbEditWelddata.Size = new Size(220, 0x10a);
-            this._gbEditWelddata.Title = "Edit Weldspeed";
-            this._gbEditWelddata.VerticalAlign = VerAlign.Top;
+            this._gbEditWeldSpeed.Controls.Add(this.btnCancel);
+            this._gbEditWeldSpeed.Controls.Add(this.btnApplyWeldSpeed);
+            this._gbEditWeldSpeed.Controls.Add(this.numPad1);
+            this._gbEditWeldSpeed.HorizontalAlign = HorAlign.Left;
+            this._gbEditWeldSpeed.LineStyle = LineStyle.Sunken3D;
+            this._gbEditWeldSpeed.Location = new Point(8, 3);
+            this._gbEditWeldSpeed.Name = "_gbEditWeldSpeed";
+            this._gbEditWeldSpeed.Size = new Size(220, 0x10a);
+            this._gbEditWeldSpeed.Title = "Edit Weldspeed";
+            this._gbEditWeldSpeed.VerticalAlign = VerAlign.Top;
             this.btnCancel.BackColor = SystemColors.Control;
             this.btnCancel.BackgroundImage = null;
             this.btnCancel.BorderStyle = BorderStyle.Fixed3D;
@@ -376,23 +376,23 @@ namespace TpsViewSyncroWeld
             this.numPad1.Location = new Point(14, 0x18);
             this.numPad1.Size = new Size(0xbf, 0xbf);
             this.numPad1.TabIndex = 0;
-            this._gbEditWeldSpeed.Controls.Add(this.btnCancelEditWelddata);
-            this._gbEditWeldSpeed.Controls.Add(this.btnScheduleOK);
-            this._gbEditWeldSpeed.Controls.Add(this.cbProgNo);
-            this._gbEditWeldSpeed.Controls.Add(this.cbGroupNo);
-            this._gbEditWeldSpeed.Controls.Add(this.cbPartNo);
-            this._gbEditWeldSpeed.Controls.Add(this.cboxSyncroWeld);
-            this._gbEditWeldSpeed.Controls.Add(this._lblSyncroWeldOn);
-            this._gbEditWeldSpeed.Controls.Add(this._lblProgNo);
-            this._gbEditWeldSpeed.Controls.Add(this._lblPartNo);
-            this._gbEditWeldSpeed.Controls.Add(this._lblGroupNo);
-            this._gbEditWeldSpeed.HorizontalAlign = HorAlign.Left;
-            this._gbEditWeldSpeed.LineStyle = LineStyle.Sunken3D;
-            this._gbEditWeldSpeed.Location = new Point(3, 3);
-            this._gbEditWeldSpeed.Name = "_gbEditWeldSpeed";
-            this._gbEditWeldSpeed.Size = new Size(0x105, 0xe1);
-            this._gbEditWeldSpeed.Title = "Selected Schedule";
-            this._gbEditWeldSpeed.VerticalAlign = VerAlign.Top;
+            this._gbEditWelddata.Controls.Add(this.btnCancelEditWelddata);
+            this._gbEditWelddata.Controls.Add(this.btnScheduleOK);
+            this._gbEditWelddata.Controls.Add(this.cbProgNo);
+            this._gbEditWelddata.Controls.Add(this.cbGroupNo);
+            this._gbEditWelddata.Controls.Add(this.cbPartNo);
+            this._gbEditWelddata.Controls.Add(this.cboxSyncroWeld);
+            this._gbEditWelddata.Controls.Add(this._lblSyncroWeldOn);
+            this._gbEditWelddata.Controls.Add(this._lblProgNo);
+            this._gbEditWelddata.Controls.Add(this._lblPartNo);
+            this._gbEditWelddata.Controls.Add(this._lblGroupNo);
+            this._gbEditWelddata.HorizontalAlign = HorAlign.Left;
+            this._gbEditWelddata.LineStyle = LineStyle.Sunken3D;
+            this._gbEditWelddata.Location = new Point(3, 3);
+            this._gbEditWelddata.Name = "_gbEditWelddata";
+            this._gbEditWelddata.Size = new Size(0x105, 0xe1);
+            this._gbEditWelddata.Title = "Selected Schedule";
+            this._gbEditWelddata.VerticalAlign = VerAlign.Top;
             this.btnCancelEditWelddata.BackColor = SystemColors.Control;
             this.btnCancelEditWelddata.BackgroundImage = null;
             this.btnCancelEditWelddata.BorderStyle = BorderStyle.Fixed3D;
@@ -403,7 +403,7 @@ namespace TpsViewSyncroWeld
             this.btnCancelEditWelddata.TabIndex = 0x15;
             this.btnCancelEditWelddata.Text = "Cancel";
             this.btnCancelEditWelddata.TextAlign = ContentAlignmentABB.MiddleLeft;
-            this.btnCancelEditWelddata.Click += new EventHandler(this.button2_Click);
+            this.btnCancelEditWelddata.Click += new EventHandler(this.btnCancelEditWelddata_Click);
             this.btnScheduleOK.BackColor = SystemColors.Control;
             this.btnScheduleOK.BackgroundImage = null;
             this.btnScheduleOK.BorderStyle = BorderStyle.Fixed3D;
@@ -582,12 +582,12 @@ namespace TpsViewSyncroWeld
             this._lblCurrentModeTxt.TabIndex = 11;
             this._lblCurrentModeTxt.TextAlignment = ContentAlignment.TopLeft;
             this._lblCurrentModeTxt.Title = "Standard";
-            this.panel1.Controls.Add(this._gbEditWeldSpeed);
+            this.panel1.Controls.Add(this._gbEditWelddata);
             this.panel1.Location = new Point(3, 90);
             this.panel1.Name = "panel1";
             this.panel1.Size = new Size(265, 230);
             this.panel1.Visible = false;
-            this.panel2.Controls.Add(this._gbEditWelddata);
+            this.panel2.Controls.Add(this._gbEditWeldSpeed);
             this.panel2.Location = new Point(0, 0x4c);
             this.panel2.Name = "panel2";
             this.panel2.Size = new Size(0xe7, 0x110);
@@ -616,8 +616,8 @@ namespace TpsViewSyncroWeld
             base.Controls.SetChildIndex(this.tbWeldSpeed, 0);
             base.Controls.SetChildIndex(this.panel1, 0);
             base.Controls.SetChildIndex(this.panel2, 0);
-            this._gbEditWelddata.ResumeLayout(false);
             this._gbEditWeldSpeed.ResumeLayout(false);
+            this._gbEditWelddata.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             base.ResumeLayout(false);
@@ -1187,7 +1187,7 @@ namespace TpsViewSyncroWeld
             this.listView1.Refresh();
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbTaskSelection_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.UpdateControls();
         }
@@ -1198,7 +1198,7 @@ namespace TpsViewSyncroWeld
             this.panel1.Visible = true;
             this.panel1.Focus();
         }
-        private void button2_Click(object sender, EventArgs e)
+        private void btnCancelEditWelddata_Click(object sender, EventArgs e)
         {
             this.panel1.Visible = false;
         }
