@@ -1,6 +1,5 @@
 namespace TpsViewSyncroWeld
 {
-    using ABB.Robotics;
     using ABB.Robotics.Controllers;
     using ABB.Robotics.Controllers.RapidDomain;
     using ABB.Robotics.ControllerTools;
@@ -9,7 +8,6 @@ namespace TpsViewSyncroWeld
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using CheckBox = ABB.Robotics.Tps.Windows.Forms.CheckBox;
     using ColumnHeader = ABB.Robotics.Tps.Windows.Forms.ColumnHeader;
@@ -123,7 +121,7 @@ namespace TpsViewSyncroWeld
             {
                 string text = "You are not allowed to perform this operation, talk to your system administrator if you need access.\n\n >Modify current value Grant< is missing.";
                 string caption = "User Authorization System";
-                GTPUMessageBox.Show((Control) this, null, text, caption, MessageBoxIcon.Asterisk, MessageBoxButtons.OK, new object[0]);
+                GTPUMessageBox.Show(this, null, text, caption, MessageBoxIcon.Asterisk, MessageBoxButtons.OK);
                 // The double-click handler is also attached in InitializeComponent, so with the
                 // grant it is attached twice.
                 this.listView1.DoubleClick -= new EventHandler(this.listView1_DoubleClick);
@@ -242,15 +240,15 @@ namespace TpsViewSyncroWeld
             }
             catch (Exception exception)
             {
-                GTPUMessageBox.Show((Control) this, null, exception.ToString(), "Unexpected Error while adding Tasks", MessageBoxIcon.Hand, MessageBoxButtons.OK, new object[0]);
+                GTPUMessageBox.Show(this, null, exception.ToString(), "Unexpected Error while adding Tasks", MessageBoxIcon.Hand, MessageBoxButtons.OK);
             }
             finally
             {
                 if (tasks != null)
                 {
-                    foreach (ABB.Robotics.Controllers.RapidDomain.Task task2 in tasks)
+                    foreach (ABB.Robotics.Controllers.RapidDomain.Task task in tasks)
                     {
-                        task2.Dispose();
+                        task.Dispose();
                     }
                     tasks = null;
                 }
@@ -271,28 +269,25 @@ namespace TpsViewSyncroWeld
             this.cbGroupNo.Items.Clear();
             for (num = 0; num <= 3; num++)
             {
-                ComboBoxItem item = new ComboBoxItem(num.ToString());
-                this.cbGroupNo.Items.Add(item);
+                this.cbGroupNo.Items.Add(new ComboBoxItem(num.ToString()));
             }
             this.cbPartNo.Items.Clear();
             if (this._ConfiguredPowerSourceMode == Mode.Standard)
             {
-                this.iMaxNoOfItems = 0x1f;
+                this.iMaxNoOfItems = 31;
             }
             else
             {
-                this.iMaxNoOfItems = 0x7c;
+                this.iMaxNoOfItems = 124;
             }
             for (num = 1; num <= this.iMaxNoOfItems; num++)
             {
-                ComboBoxItem item2 = new ComboBoxItem(num.ToString());
-                this.cbPartNo.Items.Add(item2);
+                this.cbPartNo.Items.Add(new ComboBoxItem(num.ToString()));
             }
             this.cbProgNo.Items.Clear();
             for (num = 2; num <= 6; num++)
             {
-                ComboBoxItem item3 = new ComboBoxItem(num.ToString());
-                this.cbProgNo.Items.Add(item3);
+                this.cbProgNo.Items.Add(new ComboBoxItem(num.ToString()));
             }
         }
 
@@ -346,7 +341,7 @@ namespace TpsViewSyncroWeld
             this._gbEditWeldSpeed.LineStyle = LineStyle.Sunken3D;
             this._gbEditWeldSpeed.Location = new Point(8, 3);
             this._gbEditWeldSpeed.Name = "_gbEditWeldSpeed";
-            this._gbEditWeldSpeed.Size = new Size(220, 0x10a);
+            this._gbEditWeldSpeed.Size = new Size(220, 266);
             this._gbEditWeldSpeed.Title = "Edit Weldspeed";
             this._gbEditWeldSpeed.VerticalAlign = VerAlign.Top;
             this.btnCancel.BackColor = SystemColors.Control;
@@ -354,8 +349,8 @@ namespace TpsViewSyncroWeld
             this.btnCancel.BorderStyle = BorderStyle.Fixed3D;
             this.btnCancel.Font = TpsFont.Font11b;
             this.btnCancel.Image = null;
-            this.btnCancel.Location = new Point(0x87, 0xe3);
-            this.btnCancel.Size = new Size(0x45, 0x1a);
+            this.btnCancel.Location = new Point(135, 227);
+            this.btnCancel.Size = new Size(69, 26);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.TextAlign = ContentAlignmentABB.MiddleLeft;
@@ -365,16 +360,16 @@ namespace TpsViewSyncroWeld
             this.btnApplyWeldSpeed.BorderStyle = BorderStyle.Fixed3D;
             this.btnApplyWeldSpeed.Font = TpsFont.Font11b;
             this.btnApplyWeldSpeed.Image = null;
-            this.btnApplyWeldSpeed.Location = new Point(14, 0xe3);
-            this.btnApplyWeldSpeed.Size = new Size(0x45, 0x1a);
+            this.btnApplyWeldSpeed.Location = new Point(14, 227);
+            this.btnApplyWeldSpeed.Size = new Size(69, 26);
             this.btnApplyWeldSpeed.TabIndex = 1;
             this.btnApplyWeldSpeed.Text = "OK";
             this.btnApplyWeldSpeed.TextAlign = ContentAlignmentABB.MiddleLeft;
             this.btnApplyWeldSpeed.Click += new EventHandler(this.btnApplyWeldSpeed_Click);
             this.numPad1.EnableSign = false;
             this.numPad1.Font = TpsFont.Font12b;
-            this.numPad1.Location = new Point(14, 0x18);
-            this.numPad1.Size = new Size(0xbf, 0xbf);
+            this.numPad1.Location = new Point(14, 24);
+            this.numPad1.Size = new Size(191, 191);
             this.numPad1.TabIndex = 0;
             this._gbEditWelddata.Controls.Add(this.btnCancelEditWelddata);
             this._gbEditWelddata.Controls.Add(this.btnScheduleOK);
@@ -390,7 +385,7 @@ namespace TpsViewSyncroWeld
             this._gbEditWelddata.LineStyle = LineStyle.Sunken3D;
             this._gbEditWelddata.Location = new Point(3, 3);
             this._gbEditWelddata.Name = "_gbEditWelddata";
-            this._gbEditWelddata.Size = new Size(0x105, 0xe1);
+            this._gbEditWelddata.Size = new Size(261, 225);
             this._gbEditWelddata.Title = "Selected Schedule";
             this._gbEditWelddata.VerticalAlign = VerAlign.Top;
             this.btnCancelEditWelddata.BackColor = SystemColors.Control;
@@ -398,9 +393,9 @@ namespace TpsViewSyncroWeld
             this.btnCancelEditWelddata.BorderStyle = BorderStyle.Fixed3D;
             this.btnCancelEditWelddata.Font = TpsFont.Font12b;
             this.btnCancelEditWelddata.Image = null;
-            this.btnCancelEditWelddata.Location = new Point(0xba, 0xb7);
-            this.btnCancelEditWelddata.Size = new Size(0x3f, 0x1b);
-            this.btnCancelEditWelddata.TabIndex = 0x15;
+            this.btnCancelEditWelddata.Location = new Point(186, 183);
+            this.btnCancelEditWelddata.Size = new Size(63, 27);
+            this.btnCancelEditWelddata.TabIndex = 21;
             this.btnCancelEditWelddata.Text = "Cancel";
             this.btnCancelEditWelddata.TextAlign = ContentAlignmentABB.MiddleLeft;
             this.btnCancelEditWelddata.Click += new EventHandler(this.btnCancelEditWelddata_Click);
@@ -409,63 +404,63 @@ namespace TpsViewSyncroWeld
             this.btnScheduleOK.BorderStyle = BorderStyle.Fixed3D;
             this.btnScheduleOK.Font = TpsFont.Font12b;
             this.btnScheduleOK.Image = null;
-            this.btnScheduleOK.Location = new Point(12, 0xb7);
-            this.btnScheduleOK.Size = new Size(0x3f, 0x1b);
+            this.btnScheduleOK.Location = new Point(12, 183);
+            this.btnScheduleOK.Size = new Size(63, 27);
             this.btnScheduleOK.TabIndex = 20;
             this.btnScheduleOK.Text = "OK";
             this.btnScheduleOK.TextAlign = ContentAlignmentABB.MiddleLeft;
             this.btnScheduleOK.Click += new EventHandler(this.OK_Click);
             this.cbProgNo.Font = TpsFont.Font12b;
-            this.cbProgNo.Location = new Point(0x8d, 0x5f);
-            this.cbProgNo.Size = new Size(0x6c, 30);
+            this.cbProgNo.Location = new Point(141, 95);
+            this.cbProgNo.Size = new Size(108, 30);
             this.cbProgNo.TabIndex = 15;
             this.cbProgNo.Text = "";
             this.cbGroupNo.Font = TpsFont.Font12b;
-            this.cbGroupNo.Location = new Point(0x8d, 0x17);
-            this.cbGroupNo.Size = new Size(0x6c, 30);
+            this.cbGroupNo.Location = new Point(141, 23);
+            this.cbGroupNo.Size = new Size(108, 30);
             this.cbGroupNo.TabIndex = 14;
             this.cbGroupNo.Text = "";
             this.cbPartNo.Font = TpsFont.Font12b;
-            this.cbPartNo.Location = new Point(0x8d, 0x3b);
-            this.cbPartNo.Size = new Size(0x6c, 30);
+            this.cbPartNo.Location = new Point(141, 59);
+            this.cbPartNo.Size = new Size(108, 30);
             this.cbPartNo.TabIndex = 13;
             this.cbPartNo.Text = "";
             this.cboxSyncroWeld.Font = TpsFont.Font12b;
-            this.cboxSyncroWeld.Location = new Point(0xd6, 128);
-            this.cboxSyncroWeld.Size = new Size(0x23, 0x24);
+            this.cboxSyncroWeld.Location = new Point(214, 128);
+            this.cboxSyncroWeld.Size = new Size(35, 36);
             this.cboxSyncroWeld.TabIndex = 12;
             this.cboxSyncroWeld.Text = "";
             this.cboxSyncroWeld.Visible = false;
             this._lblSyncroWeldOn.Font = TpsFont.Font11b;
             this._lblSyncroWeldOn.Location = new Point(12, 140);
-            this._lblSyncroWeldOn.Size = new Size(157, 0x18);
+            this._lblSyncroWeldOn.Size = new Size(157, 24);
             this._lblSyncroWeldOn.TabIndex = 11;
             this._lblSyncroWeldOn.TextAlignment = ContentAlignment.TopLeft;
             this._lblSyncroWeldOn.Title = "Use MELTENEX RefSpeed";
             this._lblSyncroWeldOn.Visible = false;
             this._lblProgNo.Font = TpsFont.Font11b;
             this._lblProgNo.Location = new Point(12, 101);
-            this._lblProgNo.Size = new Size(100, 0x18);
+            this._lblProgNo.Size = new Size(100, 24);
             this._lblProgNo.TabIndex = 10;
             this._lblProgNo.TextAlignment = ContentAlignment.TopLeft;
             this._lblProgNo.Title = "ProgNo";
             this._lblPartNo.Font = TpsFont.Font11b;
             this._lblPartNo.Location = new Point(12, 65);
-            this._lblPartNo.Size = new Size(100, 0x18);
+            this._lblPartNo.Size = new Size(100, 24);
             this._lblPartNo.TabIndex = 9;
             this._lblPartNo.TextAlignment = ContentAlignment.TopLeft;
             this._lblPartNo.Title = "PartNo";
             this._lblGroupNo.Font = TpsFont.Font11b;
             this._lblGroupNo.Location = new Point(12, 29);
-            this._lblGroupNo.Size = new Size(100, 0x18);
+            this._lblGroupNo.Size = new Size(100, 24);
             this._lblGroupNo.TabIndex = 8;
             this._lblGroupNo.TextAlignment = ContentAlignment.TopLeft;
             this._lblGroupNo.Title = "GroupNo";
             this.listView1.Font = TpsFont.Font12b;
             this.listView1.HeaderStyle = ColumnHeaderStyle.Clickable;
-            this.listView1.Location = new Point(0, 0x3d);
+            this.listView1.Location = new Point(0, 61);
             this.listView1.ShowSelection = true;
-            this.listView1.Size = new Size(640, 0x11f);
+            this.listView1.Size = new Size(640, 287);
             this.listView1.Sorting = SortOrder.None;
             this.listView1.TabIndex = 20;
             this.listView1.TopItemIndex = 0;
@@ -503,7 +498,7 @@ namespace TpsViewSyncroWeld
             this.commandBar1.MenuItems.Add(this.mnuNew);
             this.commandBar1.MenuItems.Add(this.mnuRefresh);
             this.commandBar1.MenuItems.Add(this.mnuExit);
-            this.commandBar1.Size = new Size(640, 0x2b);
+            this.commandBar1.Size = new Size(640, 43);
             this.commandBar1.TabIndex = 6;
             this.mnuEdit.Checked = false;
             this.mnuEdit.DockToRight = false;
@@ -515,7 +510,7 @@ namespace TpsViewSyncroWeld
             this.mnuEdit.MenuItems.Add(this.mnuEditWeldSpeed);
             this.mnuEdit.Pressed = false;
             this.mnuEdit.Text = "Edit";
-            this.mnuEdit.Width = 0x80;
+            this.mnuEdit.Width = 128;
             this.mnuEditSchedule.Checked = false;
             this.mnuEditSchedule.DockToRight = false;
             this.mnuEditSchedule.Enabled = true;
@@ -524,7 +519,7 @@ namespace TpsViewSyncroWeld
             this.mnuEditSchedule.Index = 0;
             this.mnuEditSchedule.Pressed = false;
             this.mnuEditSchedule.Text = "Schedule";
-            this.mnuEditSchedule.Width = 0x80;
+            this.mnuEditSchedule.Width = 128;
             this.mnuEditSchedule.Click += new EventHandler(this.mnuEditSchedule_Click);
             this.mnuEditWeldSpeed.Checked = false;
             this.mnuEditWeldSpeed.DockToRight = false;
@@ -534,7 +529,7 @@ namespace TpsViewSyncroWeld
             this.mnuEditWeldSpeed.Index = 1;
             this.mnuEditWeldSpeed.Pressed = false;
             this.mnuEditWeldSpeed.Text = "WeldSpeed";
-            this.mnuEditWeldSpeed.Width = 0x80;
+            this.mnuEditWeldSpeed.Width = 128;
             this.mnuEditWeldSpeed.Click += new EventHandler(this.mnuEditWeldSpeed_Click);
             this.mnuNew.Checked = false;
             this.mnuNew.DockToRight = false;
@@ -544,7 +539,7 @@ namespace TpsViewSyncroWeld
             this.mnuNew.Index = 1;
             this.mnuNew.Pressed = false;
             this.mnuNew.Text = "New";
-            this.mnuNew.Width = 0x80;
+            this.mnuNew.Width = 128;
             this.mnuNew.Click += new EventHandler(this.mnuNew_Click);
             this.mnuRefresh.Checked = false;
             this.mnuRefresh.DockToRight = false;
@@ -554,7 +549,7 @@ namespace TpsViewSyncroWeld
             this.mnuRefresh.Index = 2;
             this.mnuRefresh.Pressed = false;
             this.mnuRefresh.Text = "Refresh";
-            this.mnuRefresh.Width = 0x80;
+            this.mnuRefresh.Width = 128;
             this.mnuRefresh.Click += new EventHandler(this.mnuRefresh_Click);
             this.mnuExit.Checked = false;
             this.mnuExit.DockToRight = true;
@@ -563,22 +558,22 @@ namespace TpsViewSyncroWeld
             this.mnuExit.ImageSelected = null;
             this.mnuExit.Index = 3;
             this.mnuExit.Pressed = false;
-            this.mnuExit.Width = 0x80;
+            this.mnuExit.Width = 128;
             this.mnuExit.Click += new EventHandler(this.mnuExit_Click);
             this.cbTaskSelection.Font = TpsFont.Font12b;
             this.cbTaskSelection.Location = new Point(487, 0);
-            this.cbTaskSelection.Size = new Size(150, 0x17);
+            this.cbTaskSelection.Size = new Size(150, 23);
             this.cbTaskSelection.TabIndex = 7;
             this.cbTaskSelection.Text = "combobox1";
             this._lblCurrentMode.Font = TpsFont.Font10b;
             this._lblCurrentMode.Location = new Point(15, 31);
-            this._lblCurrentMode.Size = new Size(148, 0x18);
+            this._lblCurrentMode.Size = new Size(148, 24);
             this._lblCurrentMode.TabIndex = 10;
             this._lblCurrentMode.TextAlignment = ContentAlignment.TopLeft;
             this._lblCurrentMode.Title = "Configured Mode : ";
             this._lblCurrentModeTxt.Font = TpsFont.Font10b;
             this._lblCurrentModeTxt.Location = new Point(157, 31);
-            this._lblCurrentModeTxt.Size = new Size(85, 0x18);
+            this._lblCurrentModeTxt.Size = new Size(85, 24);
             this._lblCurrentModeTxt.TabIndex = 11;
             this._lblCurrentModeTxt.TextAlignment = ContentAlignment.TopLeft;
             this._lblCurrentModeTxt.Title = "Standard";
@@ -588,14 +583,14 @@ namespace TpsViewSyncroWeld
             this.panel1.Size = new Size(265, 230);
             this.panel1.Visible = false;
             this.panel2.Controls.Add(this._gbEditWeldSpeed);
-            this.panel2.Location = new Point(0, 0x4c);
+            this.panel2.Location = new Point(0, 76);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new Size(0xe7, 0x110);
+            this.panel2.Size = new Size(231, 272);
             this.panel2.Visible = false;
-            this.tbWeldSpeed.Location = new Point(0x22b, 90);
+            this.tbWeldSpeed.Location = new Point(555, 90);
             this.tbWeldSpeed.Name = "tbWeldSpeed";
-            this.tbWeldSpeed.Size = new Size(0x49, 0x17);
-            this.tbWeldSpeed.TabIndex = 0x18;
+            this.tbWeldSpeed.Size = new Size(73, 23);
+            this.tbWeldSpeed.TabIndex = 24;
             this.tbWeldSpeed.Visible = false;
             base.AutoScaleMode = AutoScaleMode.Inherit;
             base.Controls.Add(this.panel2);
@@ -750,16 +745,16 @@ namespace TpsViewSyncroWeld
                 // In automatic mode the program data view is not started.
                 if (operatingMode == ControllerOperatingMode.Auto)
                 {
-                    GTPUMessageBox.Show((Control) this, null, "Functionality disabled as the robot controller is in automatic mode", "Automatic Mode", MessageBoxIcon.Asterisk, MessageBoxButtons.OK, new object[0]);
+                    GTPUMessageBox.Show(this, null, "Functionality disabled as the robot controller is in automatic mode", "Automatic Mode", MessageBoxIcon.Asterisk, MessageBoxButtons.OK);
                 }
                 else if (!this._iTpsSite.LaunchView(FpStandardView.RL, null, true, out this._cookieD))
                 {
-                    GTPUMessageBox.Show((Control) this, null, "Could not start RapidData application", "RapidData", MessageBoxIcon.Asterisk, MessageBoxButtons.OK, new object[0]);
+                    GTPUMessageBox.Show(this, null, "Could not start RapidData application", "RapidData", MessageBoxIcon.Asterisk, MessageBoxButtons.OK);
                 }
             }
             catch (Exception exception)
             {
-                GTPUMessageBox.Show((Control) this, null, exception.ToString(), "Exception", MessageBoxIcon.Asterisk, MessageBoxButtons.OK, new object[0]);
+                GTPUMessageBox.Show(this, null, exception.ToString(), "Exception", MessageBoxIcon.Asterisk, MessageBoxButtons.OK);
             }
         }
 
@@ -817,9 +812,8 @@ namespace TpsViewSyncroWeld
         {
             if (this._rsDataType.Length != this.listView1.Items.Count)
             {
-                int num2 = this._rsDataType.Length;
                 int[] startPoint = new int[] { this.listView1.Items.Count + 1 };
-                this.AddWelddataToListView(num2, startPoint);
+                this.AddWelddataToListView(this._rsDataType.Length, startPoint);
             }
         }
 
@@ -916,12 +910,12 @@ namespace TpsViewSyncroWeld
                 }
                 // With no welddata the list is cleared and editing disabled through StartAnew
                 // whichever button is pressed.
-                GTPUMessageBox.Show((Control) this, new MessageBoxEventHandler(this.StartAnew), "No Welddata has been found in the System for " + this._stTask + ". \n\nPress OK to Exit", "Error", MessageBoxIcon.Hand, MessageBoxButtons.OKCancel, new object[0]);
+                GTPUMessageBox.Show(this, new MessageBoxEventHandler(this.StartAnew), "No Welddata has been found in the System for " + this._stTask + ". \n\nPress OK to Exit", "Error", MessageBoxIcon.Hand, MessageBoxButtons.OKCancel);
                 return false;
             }
             catch (Exception exception)
             {
-                GTPUMessageBox.Show((Control) this, null, exception.ToString(), new object[] { "Exception" });
+                GTPUMessageBox.Show(this, null, exception.ToString(), new object[] { "Exception" });
                 return false;
             }
             finally
@@ -1061,21 +1055,21 @@ namespace TpsViewSyncroWeld
                         // Combo indices are value minus the first entry: parts start at 1 and
                         // programs at 2. Example: part 5 selects index 4, program 3 selects index
                         // 1. Lower values are clamped to the first entry.
-                        int num2 = this._MELTENEXData.PartNo - 1;
-                        if (num2 <= 0)
+                        int partIndex = this._MELTENEXData.PartNo - 1;
+                        if (partIndex <= 0)
                         {
-                            num2 = 0;
+                            partIndex = 0;
                         }
                         // The group number is used directly as the index because the group list
                         // starts at 0.
                         this.cbGroupNo.SelectedIndex = this._MELTENEXData.GroupNo;
-                        this.cbPartNo.SelectedIndex = num2;
-                        int index = this._MELTENEXData.ProgrammNo - 2;
-                        if (index <= 0)
+                        this.cbPartNo.SelectedIndex = partIndex;
+                        int progIndex = this._MELTENEXData.ProgrammNo - 2;
+                        if (progIndex <= 0)
                         {
-                            index = 0;
+                            progIndex = 0;
                         }
-                        this.cbProgNo.SelectedIndex = index;
+                        this.cbProgNo.SelectedIndex = progIndex;
                         return;
                     }
                     case Mode.Seam:
@@ -1083,37 +1077,37 @@ namespace TpsViewSyncroWeld
                         this.cbGroupNo.Enabled = false;
                         this.cbPartNo.Enabled = true;
                         this._lblPartNo.Text = "SeamNo";
-                        int num4 = this._MELTENEXData.SeamNo - 1;
-                        if (num4 < 0)
+                        int seamIndex = this._MELTENEXData.SeamNo - 1;
+                        if (seamIndex < 0)
                         {
-                            num4 = 0;
+                            seamIndex = 0;
                         }
-                        this.cbPartNo.SelectedIndex = num4;
-                        int num5 = this._MELTENEXData.ProgrammNo - 2;
-                        if (num5 < 0)
+                        this.cbPartNo.SelectedIndex = seamIndex;
+                        int progIndex = this._MELTENEXData.ProgrammNo - 2;
+                        if (progIndex < 0)
                         {
-                            num5 = 0;
+                            progIndex = 0;
                         }
-                        this.cbProgNo.SelectedIndex = num5;
+                        this.cbProgNo.SelectedIndex = progIndex;
                         return;
                     }
                     case Mode.Manuell:
                     {
                         this.cbGroupNo.Enabled = false;
                         this.cbPartNo.Enabled = false;
-                        int num3 = this._MELTENEXData.ProgrammNo - 2;
-                        if (num3 < 0)
+                        int progIndex = this._MELTENEXData.ProgrammNo - 2;
+                        if (progIndex < 0)
                         {
-                            num3 = 0;
+                            progIndex = 0;
                         }
-                        this.cbProgNo.SelectedIndex = num3;
+                        this.cbProgNo.SelectedIndex = progIndex;
                         return;
                     }
                 }
             }
             catch (Exception exception)
             {
-                GTPUMessageBox.Show((Control) this, null, exception.ToString(), new object[0]);
+                GTPUMessageBox.Show(this, null, exception.ToString());
             }
         }
 
