@@ -90,8 +90,7 @@ namespace TpsViewSyncroWeld
 					string stMsg = "You are not allowed to perform this operation, talk to your system administrator if you need access.\n\n >IOWrite Grant< missing.";
 					string stCaption = "User Authorization System";
 					//Disable button
-					MessageBoxEventHandler handler = null;
-					GTPUMessageBox.Show(this, handler, stMsg, stCaption, 
+					GTPUMessageBox.Show(this, null, stMsg, stCaption, 
 						MessageBoxIcon.Asterisk, MessageBoxButtons.OK);
 					this.btnUser1.Enabled = false;
 					this.btnUser2.Enabled = false;
@@ -162,11 +161,9 @@ namespace TpsViewSyncroWeld
 			// Auto. Any other configured value allows setting in Auto.
 			if (this._stAllowInAuto[4] == "FALSE" && opmode == ControllerOperatingMode.Auto) 
 			{
-				string msg = "Not allowed to set in Automatic mode";
+				string msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[4];
 				string title = "Wrong Controller State";
-				msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[4];
-				ABB.Robotics.Tps.Windows.Forms.MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			else 
 			{
@@ -194,11 +191,9 @@ namespace TpsViewSyncroWeld
 			ControllerOperatingMode opmode = this._controller.OperatingMode;
 			if (this._stAllowInAuto[3] == "FALSE" && opmode == ControllerOperatingMode.Auto) 
 			{
-				string msg = "Not allowed to set in Automatic mode";
+				string msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[3];
 				string title = "Wrong Controller State";
-				msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[3];
-				ABB.Robotics.Tps.Windows.Forms.MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			else 
 			{
@@ -224,11 +219,9 @@ namespace TpsViewSyncroWeld
 			ControllerOperatingMode opmode = this._controller.OperatingMode;
 			if (this._stAllowInAuto[2] == "FALSE" && opmode == ControllerOperatingMode.Auto) 
 			{
-				string msg = "Not allowed to set in Automatic mode";
+				string msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[2];
 				string title = "Wrong Controller State";
-				msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[2];
-				ABB.Robotics.Tps.Windows.Forms.MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			else 
 			{
@@ -254,11 +247,9 @@ namespace TpsViewSyncroWeld
 			ControllerOperatingMode opmode = this._controller.OperatingMode;
 			if (this._stAllowInAuto[1] == "FALSE" && opmode == ControllerOperatingMode.Auto) 
 			{
-				string msg = "Not allowed to set in Automatic mode";
+				string msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[1];
 				string title = "Wrong Controller State";
-				msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[1];
-				ABB.Robotics.Tps.Windows.Forms.MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			else 
 			{
@@ -285,11 +276,9 @@ namespace TpsViewSyncroWeld
 			ControllerOperatingMode opmode = this._controller.OperatingMode;
 			if (this._stAllowInAuto[0] == "FALSE" && opmode == ControllerOperatingMode.Auto) 
 			{
-				string msg = "Not allowed to set in Automatic mode";
+				string msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[0];
 				string title = "Wrong Controller State";
-				msg = "Not allowed to set in Automatic mode\nOutput: " + this._stDOSignal[0];
-				ABB.Robotics.Tps.Windows.Forms.MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, msg, title, MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			else 
 			{
@@ -516,8 +505,7 @@ namespace TpsViewSyncroWeld
 					}
 				}
 			} catch (Exception ex) {
-				MessageBoxEventHandler handler = null;
-				GTPUMessageBox.Show(this, handler, ex.ToString(), "Unexpected Error while adding Taskselection", MessageBoxIcon.Hand, MessageBoxButtons.OK);
+				GTPUMessageBox.Show(this, null, ex.ToString(), "Unexpected Error while adding Taskselection", MessageBoxIcon.Hand, MessageBoxButtons.OK);
 			} 
 			finally 
 			{
@@ -908,21 +896,21 @@ namespace TpsViewSyncroWeld
 		 //
 		 //Button properties
 		 //
-		 private string[] _stBtnLabel = new string[(4 + 1)];
+		 private string[] _stBtnLabel = new string[5];
 		 /// <summary>
 		 /// Each array holds five slots, indices 0..4, one per button or lamp.
 		 /// </summary>
-		 private string[] _stBtnEnabled = new string[(4 + 1)];
-		 private string[] _stAllowInAuto = new string[(4 + 1)];
-		 private string[] _stMode = new string[(4 + 1)];
-		 private string[] _stDOSignal = new string[(4 + 1)];
+		 private string[] _stBtnEnabled = new string[5];
+		 private string[] _stAllowInAuto = new string[5];
+		 private string[] _stMode = new string[5];
+		 private string[] _stDOSignal = new string[5];
 
 		 //
 		 //IO Properties
 		 //
-		 private string[] _stDISignal = new string[(4 + 1)];
-		 private string[] _stDIEnabled = new string[(4 + 1)];
-		 private string[] _stDIName = new string[(4 + 1)];
+		 private string[] _stDISignal = new string[5];
+		 private string[] _stDIEnabled = new string[5];
+		 private string[] _stDIName = new string[5];
 		 private ABB.Robotics.Controllers.IOSystemDomain.DigitalSignal _diUserSignal1;
 		 private ABB.Robotics.Controllers.IOSystemDomain.DigitalSignal _diUserSignal2;
 		 private ABB.Robotics.Controllers.IOSystemDomain.DigitalSignal _diUserSignal3;
