@@ -287,7 +287,7 @@ namespace TpsViewSyncroWeld
         /// </summary>
         private void PositionEditField()
         {
-            textBox1.Text = this.myItem.Items[myItem.SelectedIndex].SubItems[1].Text.ToString();                         
+            textBox1.Text = this.myItem.Items[myItem.SelectedIndex].SubItems[1].Text;                         
             textBox1.Location = new System.Drawing.Point(this.columnHeader1.Width + 20, this.myItem.SelectedItem.Bounds.Location.Y + myItem.Location.Y );
             textBox1.Height = this.myItem.SelectedItem.Bounds.Height;                      
         }

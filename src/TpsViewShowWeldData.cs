@@ -826,19 +826,19 @@ namespace TpsViewSyncroWeld
         {
             if (this._ConfiguredPowerSourceMode == Mode.Seam)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[3].Text.ToString();
+                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[3].Text;
                 // Example: in Seam mode the name column is 390 wide, so the box starts at 390 +
                 // 170.
                 this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 170), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
             }
             if (this._ConfiguredPowerSourceMode == Mode.Standard)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[4].Text.ToString();
+                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[4].Text;
                 this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 240), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
             }
             if (this._ConfiguredPowerSourceMode == Mode.Manuell)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text.ToString();
+                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text;
                 this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 100), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
             }
             this.tbWeldSpeed.Height = this.myItem.SelectedItem.Bounds.Height;

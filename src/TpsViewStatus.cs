@@ -445,7 +445,7 @@ namespace TpsViewSyncroWeld
             }
             catch (Exception exception)
             {
-                GTPUMessageBox.Show(this, null, exception.Message.ToString(), "Exception",MessageBoxIcon.Asterisk);
+                GTPUMessageBox.Show(this, null, exception.Message, "Exception",MessageBoxIcon.Asterisk);
             }
         }
 

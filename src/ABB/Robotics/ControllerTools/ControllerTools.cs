@@ -381,8 +381,7 @@ namespace ABB.Robotics.ControllerTools
         {
             // The value is written straight to the LED with no range check; the summary expects 0
             // or 1.
-            Led _MyLed = LedName;
-            _MyLed.Value = _Value;
+            LedName.Value = _Value;
         }
 
         /// <summary>
@@ -394,7 +393,6 @@ namespace ABB.Robotics.ControllerTools
         /// <param name="e"></param>
         public void SetLedState(Led _LedName, DigitalSignal _Signal, object sender, EventArgs e)
         {
-            Led _MyLed = _LedName;
             // Meant for use inside a signal change handler: sender must be a Signal and e must be
             // SignalChangedEventArgs, or this throws.
             Signal _MySender = sender as Signal;
@@ -404,7 +402,7 @@ namespace ABB.Robotics.ControllerTools
             // signal it is paired with.
             if (_MySender.Name == _Signal.Name)
             {
-                _MyLed.Value = _MyEv.NewSignalState.Value;
+                _LedName.Value = _MyEv.NewSignalState.Value;
             }
         }
 
@@ -617,7 +615,7 @@ namespace ABB.Robotics.ControllerTools
         /// </summary>
         private static void ExceptionMessage(Signal _signal, Exception ex)
         {
-            string signalName = (_signal != null) ? _signal.Name.ToString() : string.Empty;
+            string signalName = (_signal != null) ? _signal.Name : string.Empty;
             GTPUMessageBox.Show(null, null, ex.ToString(), "Unexpected Error from Signal " + signalName, MessageBoxIcon.Error, MessageBoxButtons.OK);
         }
 
