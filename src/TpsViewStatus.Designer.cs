@@ -588,7 +588,7 @@ namespace TpsViewSyncroWeld
         private DigitalSignal _diMELTENEXCommunicRdy = null;
         private DigitalSignal _diMELTENEXInAuto = null;
         private DigitalSignal _diMELTENEXSyncroWeldOn = null;
-        private DigitalSignal _soSyncroWeldAct1 = null;
+        private DigitalSignal _soSyncroWeldAct = null;
 
         private string _stMELTENEXWelderReady = string.Empty;
         private string _stMELTENEXProcessActv = string.Empty;
@@ -599,7 +599,7 @@ namespace TpsViewSyncroWeld
         private string _stMELTENEXCommunicRdy = string.Empty;
         private string _stMELTENEXInAuto = string.Empty;
         private string _stMELTENEXSyncroWeldOn = string.Empty;
-        private string _stSyncroWeldAct1;
+        private string _stSyncroWeldAct;
 
         private GroupSignal _goGroupNo = null;
         private GroupSignal _goPartNo = null;

@@ -101,7 +101,7 @@ namespace TpsViewSyncroWeld
             // gives "diMELTENEX1InAuto", "aoTCPSpeed1" and "soSyncroWeldAct1".
             _stMELTENEXInAuto = "diMELTENEX" + (_controllerTools.GetTaskNo(_stTask) + 1) + "InAuto";
             _stWeldspeed = "aoTCPSpeed" + (_controllerTools.GetTaskNo(_stTask) + 1);
-            _stSyncroWeldAct1 = "soSyncroWeldAct" + (_controllerTools.GetTaskNo(_stTask) + 1);
+            _stSyncroWeldAct = "soSyncroWeldAct" + (_controllerTools.GetTaskNo(_stTask) + 1);
         }
 
         //---------------------------------------------------------------------------------------------
@@ -212,7 +212,7 @@ namespace TpsViewSyncroWeld
             _diMELTENEXTouchSense = _controllerTools.ConnectDigSigWithEvent(_diMELTENEXTouchSense, _stMELTENEXTouchSense, _diSignal_Changed);
             _diMELTENEXInAuto = _controllerTools.ConnectDigSigWithEvent(_diMELTENEXInAuto, _stMELTENEXInAuto, _diSignal_Changed);
             _diMELTENEXSyncroWeldOn = _controllerTools.ConnectDigSigWithEvent(_diMELTENEXSyncroWeldOn, _stMELTENEXSyncroWeldOn, _diSignal_Changed);
-            _soSyncroWeldAct1 = _controllerTools.ConnectDigSigWithEvent(_soSyncroWeldAct1, _stSyncroWeldAct1, _diSignal_Changed);
+            _soSyncroWeldAct = _controllerTools.ConnectDigSigWithEvent(_soSyncroWeldAct, _stSyncroWeldAct, _diSignal_Changed);
 
             // Only the group signals for the current mode are connected. The others keep their
             // earlier value, and UpdateIOEvent checks them for null.
@@ -251,7 +251,7 @@ namespace TpsViewSyncroWeld
             _controllerTools.DisconnectDigSigFromEvent(_diMELTENEXInAuto, _diSignal_Changed);
             _controllerTools.DisconnectDigSigFromEvent(_diMELTENEXTouchSense, _diSignal_Changed);
             _controllerTools.DisconnectDigSigFromEvent(_diMELTENEXSyncroWeldOn, _diSignal_Changed);
-            _controllerTools.DisconnectDigSigFromEvent(_soSyncroWeldAct1, _diSignal_Changed);
+            _controllerTools.DisconnectDigSigFromEvent(_soSyncroWeldAct, _diSignal_Changed);
 
             // This must use the same _stMode that was in effect when subscribing, or the wrong
             // group signals are disconnected.
@@ -290,7 +290,7 @@ namespace TpsViewSyncroWeld
             _controllerTools.DisposeDigSignal(_diMELTENEXInAuto, _diSignal_Changed);
             _controllerTools.DisposeDigSignal(_diMELTENEXTouchSense, _diSignal_Changed);
             _controllerTools.DisposeDigSignal(_diMELTENEXSyncroWeldOn, _diSignal_Changed);
-            _controllerTools.DisposeDigSignal(_soSyncroWeldAct1, _diSignal_Changed);
+            _controllerTools.DisposeDigSignal(_soSyncroWeldAct, _diSignal_Changed);
 
             if ((_stMode == "Standard") || (_stMode == "Manual"))
             {
@@ -382,7 +382,7 @@ namespace TpsViewSyncroWeld
                 {
                     timer1.Enabled = false;
                 }
-                if (_soSyncroWeldAct1.Name == signal.Name)
+                if (_soSyncroWeldAct.Name == signal.Name)
                 {
                     Read_MELTENEX_ErrorMessage();
                 }
