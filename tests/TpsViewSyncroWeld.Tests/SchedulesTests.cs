@@ -7,7 +7,7 @@ using Xunit;
 namespace TpsViewSyncroWeld.Tests
 {
     /// <summary>
-    /// The Schedules screen (J2 to J7), opened from the desktop's Schedules button.
+    /// The Schedules screen, opened from the desktop's Schedules button.
     /// </summary>
     public class SchedulesTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace TpsViewSyncroWeld.Tests
 {
     /// <summary>
-    /// The Status screen (J8), opened from the desktop's Status button.
+    /// The Status screen, opened from the desktop's Status button.
     /// </summary>
     public class StatusTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace TpsViewSyncroWeld.Tests
 {
     /// <summary>
-    /// The User Functions screen (J9), opened from the desktop's User Functions button.
+    /// The User Functions screen, opened from the desktop's User Functions button.
     /// </summary>
     public class UserFunctionsTests
     {
