@@ -175,7 +175,7 @@ namespace TpsViewSyncroWeld
             }
         }
 
-        ListView myItem;
+        ListView myListView;
         int ListViewIndex = 0;
 
         /// <summary>
@@ -184,8 +184,8 @@ namespace TpsViewSyncroWeld
         /// </summary>
         private void listView1_Click(object sender, System.EventArgs e)
         {
-            myItem = sender as ListView;                   
-            ListViewIndex = myItem.SelectedIndex;
+            myListView = sender as ListView;                   
+            ListViewIndex = myListView.SelectedIndex;
 
             switch (ListViewIndex)
             {
@@ -287,9 +287,9 @@ namespace TpsViewSyncroWeld
         /// </summary>
         private void PositionEditField()
         {
-            textBox1.Text = this.myItem.Items[myItem.SelectedIndex].SubItems[1].Text;                         
-            textBox1.Location = new System.Drawing.Point(this.columnHeader1.Width + 20, this.myItem.SelectedItem.Bounds.Location.Y + myItem.Location.Y );
-            textBox1.Height = this.myItem.SelectedItem.Bounds.Height;                      
+            textBox1.Text = this.myListView.Items[myListView.SelectedIndex].SubItems[1].Text;                         
+            textBox1.Location = new System.Drawing.Point(this.columnHeader1.Width + 20, this.myListView.SelectedItem.Bounds.Location.Y + myListView.Location.Y );
+            textBox1.Height = this.myListView.SelectedItem.Bounds.Height;                      
         }
 		
 		/// <summary>

@@ -50,7 +50,7 @@ namespace TpsViewSyncroWeld
         private cMELTENEX _MELTENEXData;
         private Mode _ConfiguredPowerSourceMode;
         private ABB.Robotics.Tps.Windows.Forms.ListView listView1;
-        private ABB.Robotics.Tps.Windows.Forms.ListView myItem;
+        private ABB.Robotics.Tps.Windows.Forms.ListView myListView;
         private ABB.Robotics.Tps.Windows.Forms.ListViewItem lvItem;
         private ColumnHeader _WeldSpeed;
         private ColumnHeader _Weldata;
@@ -642,7 +642,7 @@ namespace TpsViewSyncroWeld
         /// </summary>
         private void listView1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.myItem = sender as ABB.Robotics.Tps.Windows.Forms.ListView;
+            this.myListView = sender as ABB.Robotics.Tps.Windows.Forms.ListView;
             this._SelectedWelddata = this.listView1.SelectedItem.Tag as RapidData;
             // Loads the MELTENEX schedule fields of the selected welddata so the edit dialogs and the
             // rebuilt rows read current values; the mode decides which fields are read.
@@ -651,28 +651,28 @@ namespace TpsViewSyncroWeld
             switch (this._ConfiguredPowerSourceMode)
             {
                 case Mode.Standard:
-                    this.WeldDataName = this.myItem.Items[this.myItem.SelectedIndex].SubItems[0].Text;
-                    this.GroupNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[1].Text;
-                    this.PartNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text;
-                    this.ProgNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[3].Text;
-                    this.WeldSpeed = this.myItem.Items[this.myItem.SelectedIndex].SubItems[4].Text;
+                    this.WeldDataName = this.myListView.Items[this.myListView.SelectedIndex].SubItems[0].Text;
+                    this.GroupNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[1].Text;
+                    this.PartNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[2].Text;
+                    this.ProgNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[3].Text;
+                    this.WeldSpeed = this.myListView.Items[this.myListView.SelectedIndex].SubItems[4].Text;
                     break;
 
                 case Mode.Seam:
-                    this.WeldDataName = this.myItem.Items[this.myItem.SelectedIndex].SubItems[0].Text;
-                    this.SeamNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[1].Text;
-                    this.ProgNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text;
-                    this.WeldSpeed = this.myItem.Items[this.myItem.SelectedIndex].SubItems[3].Text;
+                    this.WeldDataName = this.myListView.Items[this.myListView.SelectedIndex].SubItems[0].Text;
+                    this.SeamNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[1].Text;
+                    this.ProgNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[2].Text;
+                    this.WeldSpeed = this.myListView.Items[this.myListView.SelectedIndex].SubItems[3].Text;
                     break;
 
                 case Mode.Manuell:
-                    this.WeldDataName = this.myItem.Items[this.myItem.SelectedIndex].SubItems[0].Text;
-                    this.ProgNo = this.myItem.Items[this.myItem.SelectedIndex].SubItems[1].Text;
-                    this.WeldSpeed = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text;
+                    this.WeldDataName = this.myListView.Items[this.myListView.SelectedIndex].SubItems[0].Text;
+                    this.ProgNo = this.myListView.Items[this.myListView.SelectedIndex].SubItems[1].Text;
+                    this.WeldSpeed = this.myListView.Items[this.myListView.SelectedIndex].SubItems[2].Text;
                     break;
             }
             // Kept so the row can be reselected after an edit removes and re-adds it.
-            this.ListViewIndex = this.myItem.SelectedIndex;
+            this.ListViewIndex = this.myListView.SelectedIndex;
         }
 
         private void mnuEditWeldSpeed_Click(object sender, EventArgs e)
@@ -826,22 +826,22 @@ namespace TpsViewSyncroWeld
         {
             if (this._ConfiguredPowerSourceMode == Mode.Seam)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[3].Text;
+                this.tbWeldSpeed.Text = this.myListView.Items[this.myListView.SelectedIndex].SubItems[3].Text;
                 // Example: in Seam mode the name column is 390 wide, so the box starts at 390 +
                 // 170.
-                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 170), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
+                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 170), (this.myListView.SelectedItem.Bounds.Location.Y + this.myListView.Location.Y));
             }
             if (this._ConfiguredPowerSourceMode == Mode.Standard)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[4].Text;
-                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 240), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
+                this.tbWeldSpeed.Text = this.myListView.Items[this.myListView.SelectedIndex].SubItems[4].Text;
+                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 240), (this.myListView.SelectedItem.Bounds.Location.Y + this.myListView.Location.Y));
             }
             if (this._ConfiguredPowerSourceMode == Mode.Manuell)
             {
-                this.tbWeldSpeed.Text = this.myItem.Items[this.myItem.SelectedIndex].SubItems[2].Text;
-                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 100), (this.myItem.SelectedItem.Bounds.Location.Y + this.myItem.Location.Y));
+                this.tbWeldSpeed.Text = this.myListView.Items[this.myListView.SelectedIndex].SubItems[2].Text;
+                this.tbWeldSpeed.Location = new Point((this._Weldata.Width + 100), (this.myListView.SelectedItem.Bounds.Location.Y + this.myListView.Location.Y));
             }
-            this.tbWeldSpeed.Height = this.myItem.SelectedItem.Bounds.Height;
+            this.tbWeldSpeed.Height = this.myListView.SelectedItem.Bounds.Height;
         }
 
         private void StartAnew(object sender, MessageBoxEventArgs e)
